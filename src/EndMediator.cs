@@ -38,8 +38,13 @@ public class EndMediator : Mediator
     void OnClick(string btnName) {
         switch (btnName) {
             case "rank_btn":
+                LORVOTEC.ShowLeaderboards();
                 break;
             case "skin_btn":
+                AudioMgr.instance.PlayMusic(AudioMgr.instance.MainBgmClip);
+                clearGame_signal.Dispatch();
+                closeAlert_signal.Dispatch();
+                enterScene_signal.Dispatch(EScene.SkinView);
                 break;
             case "replay_btn":
                 // Replay is refused while tili is 0 or less; the tip shakes instead.

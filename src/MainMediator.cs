@@ -136,6 +136,7 @@ public class MainMediator : Mediator
                 }
                 break;
             case "tili_btn":
+                openAlert_signal.Dispatch(EAlert.TiliView);
                 break;
             case "video_btn":
                 if (LORVOTEC.hasVideo())

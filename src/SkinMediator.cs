@@ -82,6 +82,7 @@ public class SkinMediator : Mediator
                     enterScene_signal.Dispatch(EScene.MainView);
                     break;
                 case "shop_btn":
+                    openAlert_signal.Dispatch(EAlert.ShopView);
                     break;
                 case "random_btn":
                     // -1 asks for a random role instead of a specific index.

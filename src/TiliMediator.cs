@@ -41,6 +41,12 @@ public class TiliMediator : Mediator
                 break;
 
             case "yes_btn":
+                if (LORVOTEC.hasVideo())
+                {
+                    LORVOTEC.PlayVideo();
+                }
+                changeTili_signal.Dispatch(1);
+                closeAlert_signal.Dispatch();
                 break;
                 
             case "no_btn":
