@@ -49,7 +49,7 @@ public static class Program
         new GameObject { name = "GameActor" }.transform.SetParent(world.transform);
         world.bgs = new[] { Make<SpriteRenderer>("bg0", world.transform).transform, Make<SpriteRenderer>("bg1", world.transform).transform };
         world.bgs[1].localPosition = new Vector3(16.5f, 0, 0);
-        Make<QCam>("Main Camera").gameObject.AddComponent<Camera>();
+        Make<Camera>("Main Camera").gameObject.AddComponent<QCam>();
         var audio = Make<AudioMgr>("AudioMgr");
         audio.musicPlayer = Make<AudioSource>("music", audio.transform);
         audio.soundPlayer = Make<AudioSource>("sound", audio.transform);

@@ -21,7 +21,10 @@ namespace UnityEngine
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        /// <summary>Input, fixed steps with trigger checks, Update, coroutines, OnGUI, destroys.</summary>
+        /// <summary>
+        /// Answers due from the SDK side, fixed steps with trigger checks, Update, coroutines, OnGUI,
+        /// end-of-frame destroys; then the input set for this frame is cleared.
+        /// </summary>
         public static void Frame()
         {
             frameCount++;
@@ -51,7 +54,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends a message to every live script of every active object.</summary>
-        public static void Broadcast(string message, params object[] args)
+        internal static void Broadcast(string message, params object[] args)
         {
             foreach (var c in components.ToArray())
                 if (c.started && Live(c))
@@ -59,7 +62,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends a message to the scripts of one active object, as UnitySendMessage does.</summary>
-        public static void SendMessage(string objectName, string message, object arg)
+        internal static void SendMessage(string objectName, string message, object arg)
         {
             var go = GameObject.Find(objectName);
             if (go != null)
