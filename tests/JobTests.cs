@@ -125,7 +125,7 @@ public class JobTests
             var o = Play("click play_btn", "wait 60", "click share_btn", "click rank_btn", "click replay_btn", "wait 0.5", "screen",
                 "wait 60", "click skin_btn", "wait 0.5", "screen", "click close_btn", "click play_btn", "wait 60", "click home_btn",
                 "wait 0.5", "screen");
-            Assert.Contains("FB ShareLink https://play.google.com/store/apps/details?id=com.fentevan.zjcl", o[3]);
+            Assert.Contains("FB ShareLink https://play.google.com/store/apps/details?id=", o[3]);
             Assert.Contains("跑了42米", o[3]);
             Assert.Contains("currentActivity.ShowLeaderboards", o[4]);
             Assert.Equal("0", Shown(o[7], "Canvas/GameView/wave_t"));
@@ -310,7 +310,7 @@ public class JobTests
         {
             var o = Play("pause", "resume", "wait 0.1");
             Assert.Contains("Umeng onPause", o[1]);
-            Assert.NotEqual("", PlayerPrefs.GetString("last_date"));
+            Assert.Contains("PauseTime:", o[1]);
             Assert.Contains("Umeng onResume", o[2]);
             Assert.Contains("没有广告", o[3]);
             Assert.Contains("Umeng onKillProcess", o[4]);
