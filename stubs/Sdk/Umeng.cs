@@ -31,7 +31,7 @@ namespace Umeng
         }
     }
 
-    public class GA : Analytics
+    public class GA
     {
         public static void StartLevel(string level)
         {
