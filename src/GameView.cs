@@ -652,7 +652,7 @@ public class GameView : BaseView
 
             checkCnt = 30;
             Block head = GetHeadBlock();
-            if (head.CheckLeftOut())
+            while (head.CheckLeftOut())
             {
                 QPool.instance.To(head.gameObject,head.name);
                 blockList.RemoveAt(0);
@@ -688,6 +688,7 @@ public class GameView : BaseView
                         
                     }
                 }
+                head = GetHeadBlock();
             
             }
         }

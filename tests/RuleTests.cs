@@ -122,6 +122,33 @@ public class RuleTests
     }
 
     [Fact]
+    public void AtTopSpeedEveryBlockOutOnTheLeftComesBackAhead()
+    {
+        Fresh.Run(() =>
+        {
+            PlayerPrefs.SetInt("isGuide", 1);
+            var run = new List<object> { "click play_btn", "wait 1", (Action)(() => typeof(GameView)
+                .GetField("level", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(GameObject.Find("Canvas/GameView").GetComponent<GameView>(), 5)) };
+            for (int i = 0; i < 1200; i++)
+                run.AddRange(new object[] { (Action)(() =>
+                {
+                    // The player's step as the blocks ask: over a box while one is ahead, else level with the next block.
+                    var view = GameObject.Find("Canvas/GameView").GetComponent<GameView>();
+                    var (cur, next) = (Private<Block>(view, "curBlock"), Private<Block>(view, "nextBlock"));
+                    if (cur == null || GameView.isMoving)
+                        return;
+                    var box = cur.transform.Find("box");
+                    bool boxAhead = cur.width == 2 && box.GetComponentsInChildren<Collider2D>(false).Any(c => c.transform.position.x > Player.PlayerPoxX - 2);
+                    int step = (boxAhead ? (int)Math.Round(box.localPosition.y / Block.BlockStep) : next.left) - cur.right;
+                    if (step != 0)
+                        Player.instance.move_action(Math.Clamp(step, -2, 2));
+                }), "wait 0.05" });
+            Play(run.ToArray());
+            Assert.False(GameView.isGameover);
+        });
+    }
+
+    [Fact]
     public void ABoxEndsTheRunUnlessTheLongBlockIsRaised()
     {
         Fresh.Run(() =>
