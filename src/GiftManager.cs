@@ -135,7 +135,6 @@ public class GiftManager : MonoBehaviour
         if (lastTime == "0")
         {
             PlayerPrefs.SetString("tili_unixtime", unixtime);
-            return;
         }
         PlayerPrefs.SetString("tili_unixtime", unixtime);
 

@@ -246,7 +246,6 @@ public class JobTests
         Fresh.Run(() =>
         {
             PlayerPrefs.SetInt("tili", 5);
-            PlayerPrefs.SetString("tili_unixtime", "1");
             PlayerPrefs.SetString("last_date", DateTime.Now.AddMinutes(-7).Ticks.ToString());
             var o = Play("wait 1", "screen", "wait 300", "screen");
             Assert.Equal("6", Shown(o[2], "Canvas/MainView/tili_t"));
