@@ -146,12 +146,13 @@ public class JobTests
             PlayerPrefs.SetInt("best", 120);
             var o = Play("click skin_btn", "screen", "click unlock_btn#1", "drag character_scroll -450", "screen",
                 "click avatar#1", "screen", "click skin_btn", "click random_btn", "click skin_btn", "click close_btn", "screen");
-            Assert.Equal(new[] { "300", "120", "100", "50" }, new[] { "star_t", "wave_t", "character_scroll/1/tip/star_t",
-                "character_scroll/1/tip/best_t" }.Select(t => Shown(o[2], "Canvas/SkinView/" + t)));
-            Assert.NotNull(Line(o[2], "Canvas/SkinView/character_scroll/1/tip/unlock_btn#1"));
-            Assert.Null(Line(o[5], "Canvas/SkinView/character_scroll/1/tip/unlock_btn#1"));
+            Assert.Equal(new[] { "300", "120", "100", "50" }, new[] { "star_t", "wave_t", "character_view/character_scroll/1/tip/star_t",
+                "character_view/character_scroll/1/tip/best_t" }.Select(t => Shown(o[2], "Canvas/SkinView/" + t)));
+            Assert.NotNull(Line(o[2], "Canvas/SkinView/character_view/character_scroll/1/tip/unlock_btn#1"));
+            Assert.StartsWith("Canvas/SkinView/character_view/character_scroll/0/avatar#0 (0,", Line(o[2], "Canvas/SkinView/character_view/character_scroll/0/avatar#0"));
+            Assert.Null(Line(o[5], "Canvas/SkinView/character_view/character_scroll/1/tip/unlock_btn#1"));
             Assert.Equal("200", Shown(o[5], "Canvas/SkinView/star_t"));
-            Assert.StartsWith("Canvas/SkinView/character_scroll/0/avatar#0 (3500,", Line(o[5], "Canvas/SkinView/character_scroll/0/avatar#0"));
+            Assert.StartsWith("Canvas/SkinView/character_view/character_scroll/0/avatar#0 (2100,", Line(o[5], "Canvas/SkinView/character_view/character_scroll/0/avatar#0"));
             Assert.Equal("1", Shown(o[7], "Canvas/MainView/avatar", "sprite"));
             Assert.Contains(PlayerPrefs.GetInt("CurRole", -1), new[] { 0, 1 });
             Assert.NotNull(Line(o[12], "Canvas/MainView/play_btn"));
@@ -295,7 +296,7 @@ public class JobTests
             Assert.Equal(new[] { "150", "9", "1" }, new[] { "star_t", "tili_t", "avatar" }
                 .Select(t => Shown(o[1], "Canvas/MainView/" + t, t == "avatar" ? "sprite" : "text")));
             Assert.Null(Line(o[1], "Canvas/MainView/dailyGift/daily_btn"));
-            Assert.Null(Line(o[3], "Canvas/SkinView/character_scroll/1/tip/unlock_btn#1"));
+            Assert.Null(Line(o[3], "Canvas/SkinView/character_view/character_scroll/1/tip/unlock_btn#1"));
             Assert.Equal("60", Shown(o[3], "Canvas/SkinView/wave_t"));
             Assert.Contains("music: play MainBgm at volume 0", o[0]);
             Assert.Equal(1, PlayerPrefs.GetInt("isGuide", 0));
