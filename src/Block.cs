@@ -91,6 +91,7 @@ public class Block : MonoBehaviour {
         if(null == go)
         {
             go = GameObject.Instantiate(ResManager.star_prefab);
+            go.name = "star";
         }
         go.SetActive(true);
         go.transform.SetParentAndNormalize(box);

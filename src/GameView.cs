@@ -477,6 +477,7 @@ public class GameView : BaseView
         isMoving = false;
         crossCnt = 50;
         moveSpeed = 4;
+        isAccing = true;
         level = 0;
 
         showedVideo = false;

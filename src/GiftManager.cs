@@ -111,13 +111,9 @@ public class GiftManager : MonoBehaviour
             return true;
         }
 
-        int nowDay = int.Parse(nowDate.Split('/')[1]);
-        int lastDay = int.Parse(lastDate.Split('/')[1]);
+        Debug.Log(nowDate);
 
-        Debug.Log(nowDay);
-        Debug.Log(lastDay);
-
-        if (nowDay != lastDay)
+        if (nowDate != lastDate)
         {
             return true;
         }
@@ -254,7 +250,7 @@ public class GiftManager : MonoBehaviour
                         string[] ymd = arry[0].Split('/');
                         arry[1] = arry[1].Split(':')[0];
 
-                        string nowDate = DateTime.Now.ToShortDateString().ToString();
+                        string nowDate = dt.ToShortDateString().ToString();
                         Debug.Log("nowDate: " + nowDate);
 
 
@@ -274,7 +270,7 @@ public class GiftManager : MonoBehaviour
                             mainView.RefreshDailyGift(!Util.GetBool(PlayerPrefs.GetInt("DailyGift", 0)));
                             mainView.RefreshWaveGift(!Util.GetBool(PlayerPrefs.GetInt("WaveGift", 0)));
                             mainView.RefreshWaveCnt();
-                            string str = DateTime.Now.ToString("d");
+                            string str = dt.ToString("d");
                             PlayerPrefs.SetString("daily_gift", str);
                         }
                     }

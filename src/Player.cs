@@ -116,9 +116,6 @@ public class Player : MonoBehaviour
             OnTouching(1);
         }
 
-        //电脑端 游戏启动必须调用此方法
-        InputController();
-
         if (GameView.isGameover || !GameView.isController)   //电脑端 按键W和S对应上下
         {
             return;

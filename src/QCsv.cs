@@ -127,7 +127,11 @@ public class QCsv
 	public static void LoadFile(string fileName)
 	{
 		// Dictionary.Add throws if the name is already cached.
-		fileDic.Add (fileName, ReadFile (fileName));
+		string[][] content = ReadFile (fileName);
+		if (content != null)
+		{
+			fileDic.Add (fileName, content);
+		}
 	}
 		
 	/// <summary>

@@ -37,6 +37,10 @@ public class ScreenCatcher : MonoBehaviour {
 	/// <param name="rect">截图范围</param>
 	private RenderTexture rt;
 	Texture2D Capture3(Camera camera, Rect rect){
+		if (rt != null)
+		{
+			rt.Release ();
+		}
 		rt = new RenderTexture ((int)rect.width, (int)rect.height, 0);
 		mainCamera.targetTexture = rt;
 		// The main camera renders first so the UI camera draws over it in the same render texture;

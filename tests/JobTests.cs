@@ -65,11 +65,22 @@ public class JobTests
     {
         Fresh.Run(() =>
         {
-            var o = Play(With(Tutorial, "wait 0.5", "screen", "wait 60", "screen"));
+            int moves = 0;
+            var run = Tutorial.ToList();
+            run.Insert(8, (Action)(() => Player.instance.move_action += step => moves++));
+            var o = Play(With(run.ToArray(), "wait 0.5", "screen", "wait 60", "screen", "key W"));
             Assert.Equal("8", Shown(o[13], "Canvas/GameView/wave_t"));
             Assert.Contains("sound: play Die", o[14]);
             Assert.NotNull(Line(o[15], "Canvas/EndView/score_t"));
             Assert.InRange(GameObject.Find("Pool").GetComponentsInChildren<Block>(true).Length + Blocks().Length, 10, 20);
+            // One move for each of the run's two keys, and none after the run is over.
+            Assert.Equal(2, moves);
+            // More stars than the pool holds: the ones made new go back to the pool too.
+            var block = Blocks()[0];
+            for (int i = 0; i < 8; i++)
+                block.AddStar();
+            block.ClearStar();
+            Assert.DoesNotContain(block.GetComponentsInChildren<Collider2D>(true), c => c.CompareTag("Star"));
         });
     }
 

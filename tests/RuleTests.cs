@@ -216,9 +216,12 @@ public class RuleTests
             info.Add("shown", () => runs.Add("first"));
             info.Add("shown", () => runs.Add("second"));
             Assert.EndsWith("-0", CallBackManager.Set(null));
+            string first = CallBackManager.Set(new CallBackInfo());
             string key = CallBackManager.Set(info);
-            Assert.Matches(@"^\d+-0$", key);
-            Assert.EndsWith("-1", CallBackManager.Set(new CallBackInfo()));
+            Assert.Matches(@"^\d+-2$", key);
+            // A key taken back does not free its number for the next one.
+            CallBackManager.Get(first);
+            CallBackManager.Set(new CallBackInfo());
             CallBackManager.Get(key, false).Run("shown");
             CallBackManager.Get(key).Run("shown");
             CallBackManager.Get(key).Run("shown");
@@ -261,7 +264,7 @@ public class RuleTests
     {
         Fresh.Run(() =>
         {
-            PlayerPrefs.SetString("daily_gift", DateTime.Now.AddDays(-1).ToString("d"));
+            PlayerPrefs.SetString("daily_gift", DateTime.Now.AddMonths(-1).ToString("d"));
             PlayerPrefs.SetInt("DailyGift", 1);
             PlayerPrefs.SetInt("WaveCnt", 300);
             Play();

@@ -36,13 +36,15 @@ namespace UnityEngine
         }
         //回调的存储容器
         private static Dictionary<string,CallBackInfo> CallBacks = new Dictionary<string,CallBackInfo>();
+        //Keys given so far, so that no two keys are the same
+        private static int SetCount = 0;
         
         //设置某个对象的回调目标， cbi可以为null
         public static string Set(CallBackInfo cbi)
         {
-            // The key is Unix seconds plus the stored count; 1000 seconds with 2 entries gives
-            // "1000-2". A null cbi still gets a key but stores nothing.
-            string key = DT2UT (DateTime.Now) + "-" + CallBacks.Count;
+            // The key is Unix seconds plus the number of keys given before; 1000 seconds after 2
+            // keys gives "1000-2". A null cbi still gets a key but stores nothing.
+            string key = DT2UT (DateTime.Now) + "-" + SetCount++;
             if (cbi != null)
             {
                 CallBacks [key] = cbi;

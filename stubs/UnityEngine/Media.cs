@@ -107,6 +107,10 @@ namespace UnityEngine
         public static void ReleaseTemporary(RenderTexture temp)
         {
         }
+
+        public void Release()
+        {
+        }
     }
 
     public class Texture2D : Texture
