@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.command.impl;
 
-public class ChangeStarCommand : global::strange.extensions.command.impl.Command
+public class ChangeStarCommand : Command
 {
 	[Inject]
 	public InfoProxy infoProxy { get; set; }
@@ -16,7 +16,7 @@ public class ChangeStarCommand : global::strange.extensions.command.impl.Command
 	/// </summary>
 	public override void Execute()
 	{
-		UnityEngine.Debug.Log ("change star command");
+		Debug.Log ("change star command");
 		infoProxy.ChangeStar (num);
 		refreshStar_signal.Dispatch (infoProxy.GetStar());
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.command.impl;
 
-public class ChangeTiliCommand:global::strange.extensions.command.impl.Command
+public class ChangeTiliCommand:Command
 {
 	[Inject]
 	public InfoProxy infoProxy { get; set; }

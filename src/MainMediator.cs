@@ -118,19 +118,19 @@ public class MainMediator : Mediator
                 // Daily clicks cycle through three stages stored in PlayerPrefs: 10, then 15, then
                 // 25 stars, after which the stage resets to 0 and the daily gift is claimed. Any
                 // other stored value grants nothing.
-                switch (UnityEngine.PlayerPrefs.GetInt("click_daily_btn", 0))
+                switch (PlayerPrefs.GetInt("click_daily_btn", 0))
                 {
                     case 0:
                         changeStar_signal.Dispatch(10);
-                        UnityEngine.PlayerPrefs.SetInt("click_daily_btn",1);
+                        PlayerPrefs.SetInt("click_daily_btn",1);
                         break;
                     case 1:
                         changeStar_signal.Dispatch(15);
-                        UnityEngine.PlayerPrefs.SetInt("click_daily_btn", 2);
+                        PlayerPrefs.SetInt("click_daily_btn", 2);
                         break;
                     case 2:
                         changeStar_signal.Dispatch(25);
-                        UnityEngine.PlayerPrefs.SetInt("click_daily_btn", 0);
+                        PlayerPrefs.SetInt("click_daily_btn", 0);
                         GiftManager.instance.LqDailyGift();
                         break;
                 }

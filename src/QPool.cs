@@ -20,7 +20,7 @@ public class QPool
 				Pool.name = "Pool";
 			}
 
-			return QPool._instance;
+			return _instance;
 		}
 	}
 	//存储池

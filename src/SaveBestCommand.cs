@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.command.impl;
 
-public class SaveBestCommand : global::strange.extensions.command.impl.Command
+public class SaveBestCommand : Command
 {
 	[Inject]
 	public int best{get;set;}

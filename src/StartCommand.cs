@@ -1,7 +1,7 @@
 using UnityEngine;
 using strange.extensions.command.impl;
 
-public class StartCommand:global::strange.extensions.command.impl.Command
+public class StartCommand:Command
 {
 	[Inject]
 	public SEnterScene enterScene_signal{get;set;}

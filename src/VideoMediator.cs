@@ -61,7 +61,7 @@ public class VideoMediator : Mediator{
 			// Without an available video the countdown keeps running, so the timer still ends the
 			// game.
 			if (LORVOTEC.hasVideo()) {
-				UnityEngine.Debug.Log ("观看视频");
+				Debug.Log ("观看视频");
 				// Pause the countdown first so its OnComplete cannot fire while the video plays.
 				v.PauseAndShowVideo ();
 				LORVOTEC.PlayVideo ();
