@@ -126,7 +126,7 @@ public class Block : MonoBehaviour {
     {
         // The block is out once its right edge (x plus width times 6) is left of -8; a Long at x
         // -21 gives -9.
-        return transform.position.x + width * BlockWidth < -8 ? true : false;
+        return transform.position.x + width * BlockWidth < -8;
     }
 
 	void ChangeTex(){

@@ -101,7 +101,7 @@ public class GameView : BaseView
             g = QPool.instance.Get("block_cross");
             if (null == g)
             {
-                g = GameObject.Instantiate(ResManager.blockCross_prefab) as GameObject;
+                g = GameObject.Instantiate(ResManager.blockCross_prefab);
             }
             g.name = "block_cross";
             btype = BlockType.Long;
@@ -110,7 +110,7 @@ public class GameView : BaseView
             g = QPool.instance.Get("block_long");
             if (null == g)
             {
-                g = GameObject.Instantiate(ResManager.blockLong_prefab) as GameObject;
+                g = GameObject.Instantiate(ResManager.blockLong_prefab);
             }
             g.name = "block_long";
         }
@@ -118,7 +118,7 @@ public class GameView : BaseView
             g = QPool.instance.Get("block");
             if (null == g)
             {
-                g = GameObject.Instantiate(ResManager.block_prefab) as GameObject;
+                g = GameObject.Instantiate(ResManager.block_prefab);
             }
             g.name = "block";
         }
@@ -155,7 +155,7 @@ public class GameView : BaseView
         GameObject g = QPool.instance.Get("player");
         if (null == g)
         {
-            g = GameObject.Instantiate(ResManager.player_prefab) as GameObject;
+            g = GameObject.Instantiate(ResManager.player_prefab);
         }
         g.transform.SetParentAndNormalize(gameWorld);
         g.name = "player";
@@ -658,7 +658,6 @@ public class GameView : BaseView
                 QPool.instance.To(head.gameObject,head.name);
                 blockList.RemoveAt(0);
                 
-                Block trail = GetTrailBlock();
                 // One block is recycled off the left and one is appended, so the list length stays
                 // constant after OnOpen.
                 Block b = AddBlock(RandomBlockType());
@@ -671,8 +670,6 @@ public class GameView : BaseView
                 {
                     if (Util.GetRand() > 6000)
                     {
-                        // max is computed but not used below.
-                        int max = Mathf.Min(2, level+1);
                         // The chance of a 2-unit offset grows by 500 per level. At level 0 the
                         // offset is always 1.
                         int t = level * 500;

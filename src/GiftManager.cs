@@ -134,8 +134,6 @@ public class GiftManager : MonoBehaviour
         }
         PlayerPrefs.SetString("tili_unixtime", unixtime);
 
-        double cTime = double.Parse(unixtime) - double.Parse(lastTime);
-        int idx = (int)(cTime / (1000 * 30));
         if (addTili_action != null)
         {
             addTili_action();
@@ -244,13 +242,8 @@ public class GiftManager : MonoBehaviour
                     else
                     {
                         string timeStamp = www.text.Substring(2);
-                        DateTime dt = DateTime.MinValue;
-                        dt = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(timeStamp));
-                        string[] arry = dt.ToString().Split(' ');
-                        string[] ymd = arry[0].Split('/');
-                        arry[1] = arry[1].Split(':')[0];
-
-                        string nowDate = dt.ToShortDateString().ToString();
+                        DateTime dt = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(timeStamp));
+                        string nowDate = dt.ToShortDateString();
                         Debug.Log("nowDate: " + nowDate);
 
 

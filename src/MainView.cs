@@ -144,7 +144,7 @@ public class MainView : BaseView
     public int GetTili()
     {
         // Reads stamina back from the label, so it throws if the text is not numeric.
-        return int.Parse(tili_t.text.ToString());
+        return int.Parse(tili_t.text);
     }
     
     

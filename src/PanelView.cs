@@ -63,7 +63,7 @@ public class PanelView : View
 	{
 		// Reuses a pooled panel by name; it only loads from Resources when the pool returns
 		// nothing, and then it names the new object so the pool key matches.
-		panel = QPool.instance.Get (panelName.ToString());
+		panel = QPool.instance.Get (panelName);
 		if (null == panel) {
 			panel = GameObject.Instantiate (Resources.Load (url) as GameObject);
 			panel.name = panelName;

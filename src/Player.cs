@@ -46,7 +46,7 @@ public class Player : MonoBehaviour
         {
             if (eyeOpen)
             {
-                Sprite sp = Resources.Load<Sprite>("me/" + (MainView.roleId).ToString());
+                Sprite sp = Resources.Load<Sprite>("me/" + MainView.roleId);
 
                 avator.GetComponent<SpriteRenderer>().sprite = sp;
                 eyeOpen = false;
@@ -56,7 +56,7 @@ public class Player : MonoBehaviour
             }
             else
             {
-                Sprite sp = Resources.Load<Sprite>("me/" + (MainView.roleId).ToString()+ "-" +(MainView.roleId).ToString());
+                Sprite sp = Resources.Load<Sprite>("me/" + MainView.roleId + "-" + MainView.roleId);
                 avator.GetComponent<SpriteRenderer>().sprite = sp;
 
                 eyeOpen = true;

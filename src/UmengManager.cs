@@ -4,7 +4,7 @@ public class UmengManager : MonoBehaviour {
 	void Awake()
 	{
 		// Kept across scene loads so pause, resume and quit still reach analytics.
-		GameObject.DontDestroyOnLoad(gameObject.transform.gameObject);
+		GameObject.DontDestroyOnLoad(gameObject);
 	}
 	void OnApplicationPause(bool isPause) {
 		if (isPause) {
