@@ -134,7 +134,7 @@ public class GameView : BaseView
             int up = btype.Equals(BlockType.Up) ? -1 : 0;
             // Blocks sit edge to edge. Each width unit spans 6 world units, so a width-2 trailing
             // block at x=10 puts the new one at x=22.
-            b.SetPos(trailB.transform.position.x +trailB.width*6, trailB.right-up, btype);
+            b.SetPos(trailB.transform.position.x +trailB.width*Block.BlockWidth, trailB.right-up, btype);
         }
         else
         {
@@ -195,7 +195,7 @@ public class GameView : BaseView
             // The block's span is shifted by 0.8 (0.81 on the right) so that the switch to the
             // next block happens slightly ahead of its visual edge.
             min = blockList[i].transform.position.x - 3;
-            max = min + 6 * blockList[i].width;
+            max = min + Block.BlockWidth * blockList[i].width;
 
             min += 0.8f;
             max += 0.81f;
@@ -772,7 +772,7 @@ public class GameView : BaseView
         {
             houseSmokes[i].Stop();
             houseSmokes[i].transform.SetParent(curBlock.transform);
-            houseSmokes[i].transform.PosX(curBlock.transform.position.x-3+1+i*curBlock.width*6);
+            houseSmokes[i].transform.PosX(curBlock.transform.position.x-3+1+i*curBlock.width*Block.BlockWidth);
             // Smoke is placed at the block's left and right ends, with its height offset by the
             // block's slope and the step size.
             houseSmokes[i].transform.PosY(player.transform.position.y+(1-i)*(curBlock.left-curBlock.right)+i*(curBlock.right-curBlock.left)-1.5f+(step-2));
@@ -780,7 +780,7 @@ public class GameView : BaseView
         }
         // The player rises 1.11 world units per height step, in step with the block's own 0.08s
         // move.
-        player.transform.DOMoveY(player.transform.position.y + 1.11f * step, 0.08f).SetEase(Ease.Linear).OnComplete(delegate
+        player.transform.DOMoveY(player.transform.position.y + Block.BlockStep * step, 0.08f).SetEase(Ease.Linear).OnComplete(delegate
        {
            isMoving = false;
        });

@@ -137,20 +137,20 @@ public class Player : MonoBehaviour
         {
             transform.DORotate(new Vector3(0, 0, RotAngle), 0.2f);
             float startX = curBlock.transform.position.x - 3;
-            float toX = (PlayerPoxX - startX) / 6;
+            float toX = (PlayerPoxX - startX) / Block.BlockWidth;
             if (toX > 0 && toX < 1)
             {
-                transform.PosY(curBlock.transform.GetChild(0).position.y + 4.05f - 1.11f + 1.11f * toX);
+                transform.PosY(curBlock.transform.GetChild(0).position.y + 4.05f - Block.BlockStep + Block.BlockStep * toX);
             }
         }
         else if (curBlock.btype.Equals(BlockType.Down))
         {
             transform.DORotate(new Vector3(0, 0, -RotAngle), 0.2f);
             float startX = curBlock.transform.position.x - 3;
-            float toX = (PlayerPoxX - startX) / 6;
+            float toX = (PlayerPoxX - startX) / Block.BlockWidth;
             if (toX > 0 && toX < 1)
             {
-                transform.PosY(curBlock.transform.GetChild(0).position.y + 4.3f - 1.11f * toX);
+                transform.PosY(curBlock.transform.GetChild(0).position.y + 4.3f - Block.BlockStep * toX);
             }
         }
         else
