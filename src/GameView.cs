@@ -164,7 +164,7 @@ public class GameView : BaseView
         g.transform.PosY(2);
         // Entry animation. Input stays locked until the drop onto the platform height finishes.
         g.transform.DORotate(new Vector3(0f,0f,-360f), 1f, RotateMode.LocalAxisAdd);
-        g.transform.DOMoveX(Player.PlayerPoxX,0.8f);
+        g.transform.DOMoveX(Player.PlayerPosX,0.8f);
         g.transform.DOMoveY( -0.85f,0.8f).OnComplete(delegate
         {
             isController = true;
@@ -201,7 +201,7 @@ public class GameView : BaseView
             max += 0.81f;
             // Only the block under the player's fixed X is considered. The current block is
             // skipped, so this fires once on each block change.
-            if (min < Player.PlayerPoxX && max > Player.PlayerPoxX)
+            if (min < Player.PlayerPosX && max > Player.PlayerPosX)
             {
                 if (null != curBlock)
                 {
@@ -567,7 +567,7 @@ public class GameView : BaseView
                 AddBlock(BlockType.H);
             }
             AddPlayer();
-            player.transform.DOMoveX(Player.PlayerPoxX,0.8f);
+            player.transform.DOMoveX(Player.PlayerPosX,0.8f);
             player.transform.DOMoveY(-0.85f, 0.88f).OnComplete(delegate
             {
                 isController = true;

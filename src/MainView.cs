@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class MainView : BaseView
 {
     public static int roleId;
-    public AudioVO auidoVo;
+    public AudioVO audioVo;
     public Text star_t;
     public Text tili_t;
     public Image waveVal;
@@ -24,8 +24,8 @@ public class MainView : BaseView
         RefreshDailyGift(false);
         RefreshWaveGift(false);
 
-        AudioMgr.instance.SetSoundVol(Util.GetInt(auidoVo.sound));
-        AudioMgr.instance.SetMusicVol(Util.GetInt(auidoVo.music));
+        AudioMgr.instance.SetSoundVol(Util.GetInt(audioVo.sound));
+        AudioMgr.instance.SetMusicVol(Util.GetInt(audioVo.music));
         AudioMgr.instance.PlayMusic(AudioMgr.instance.MainBgmClip);
     }
 
@@ -37,7 +37,7 @@ public class MainView : BaseView
         RefreshAvatar((int) data["UseRole"]);
         RefreshWaveCnt();
 
-        auidoVo = data["AudioVO"] as AudioVO;
+        audioVo = data["AudioVO"] as AudioVO;
         
         StartCoroutine(ChangeAvatorPic());
     }

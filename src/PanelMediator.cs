@@ -71,7 +71,7 @@ public class PanelMediator:Mediator
 			// Passes the live InfoVO rather than copies of its fields.
 			return Util.NewHash(new object[]{"InfoVO",infoProxy.GetInfoVO(),"AudioVO",audioProxy.GetAudioVO(),"UseRole",skinProxy.GetUseRole()});
 		case "SkinView":
-			return Util.NewHash (new object[]{"SkinVO",null,"Star",infoProxy.GetStar(),"StarLine",skinProxy.GetStatLine(),"BestLine",skinProxy.GetBestLine(),"Roles",skinProxy.GetAllRole() });
+			return Util.NewHash (new object[]{"SkinVO",null,"Star",infoProxy.GetStar(),"StarLine",skinProxy.GetStarLine(),"BestLine",skinProxy.GetBestLine(),"Roles",skinProxy.GetAllRole() });
 		case "GameView":
 			return Util.NewHash (new object[]{ "UseRole",skinProxy.GetUseRole() });
 		default:

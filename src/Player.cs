@@ -10,7 +10,7 @@ public class Player : MonoBehaviour
     private static Player _instance;
     private bool eyeOpen;
     public GameObject avator;
-    public static int PlayerPoxX = -4;
+    public static int PlayerPosX = -4;
     private Vector3 eyeOpenPos = new Vector3(-0.09f, -0.921f, 0);
     private Vector3 eyeClosePos = new Vector3(-0.09f, -0.2f, 0);
     private const int RotAngle = 11;
@@ -137,7 +137,7 @@ public class Player : MonoBehaviour
         {
             transform.DORotate(new Vector3(0, 0, RotAngle), 0.2f);
             float startX = curBlock.transform.position.x - 3;
-            float toX = (PlayerPoxX - startX) / Block.BlockWidth;
+            float toX = (PlayerPosX - startX) / Block.BlockWidth;
             if (toX > 0 && toX < 1)
             {
                 transform.PosY(curBlock.transform.GetChild(0).position.y + 4.05f - Block.BlockStep + Block.BlockStep * toX);
@@ -147,7 +147,7 @@ public class Player : MonoBehaviour
         {
             transform.DORotate(new Vector3(0, 0, -RotAngle), 0.2f);
             float startX = curBlock.transform.position.x - 3;
-            float toX = (PlayerPoxX - startX) / Block.BlockWidth;
+            float toX = (PlayerPosX - startX) / Block.BlockWidth;
             if (toX > 0 && toX < 1)
             {
                 transform.PosY(curBlock.transform.GetChild(0).position.y + 4.3f - Block.BlockStep * toX);

@@ -27,12 +27,12 @@ public class UnlockRoleCommand : Command
     public override void Execute()
     {
 
-        int statNum = skinProxy.GetStatLine()[unlockIdx];
+        int starNum = skinProxy.GetStarLine()[unlockIdx];
         // The player needs both the best-score threshold and enough stars. The star cost is then
         // deducted.
-        if (infoProxy.GetBest() >= skinProxy.GetBestLine()[unlockIdx] && infoProxy.GetStar() >= skinProxy.GetStatLine()[unlockIdx])
+        if (infoProxy.GetBest() >= skinProxy.GetBestLine()[unlockIdx] && infoProxy.GetStar() >= skinProxy.GetStarLine()[unlockIdx])
         {
-            infoProxy.ChangeStar(-statNum);
+            infoProxy.ChangeStar(-starNum);
             skinProxy.UnlockRole(unlockIdx);
             refreshRole_signal.Dispatch(skinProxy.GetAllRole());
             refreshStar_signal.Dispatch(infoProxy.GetStar());

@@ -35,7 +35,7 @@ public class SkinMediator : Mediator
         LORVOTEC.instance.onSdkPay_action+=OnSdkPay;
         refreshStar_signal.AddListener(v.RefreshStar);
         refreshRoleList_signal.AddListener(v.RefreshRoleList);
-        refreshRole_signal.AddListener(v.RefrehRoleLock);
+        refreshRole_signal.AddListener(v.RefreshRoleLock);
 
     }
     public override void OnRemove()
@@ -44,7 +44,7 @@ public class SkinMediator : Mediator
         LORVOTEC.instance.onSdkPay_action-=OnSdkPay;
         refreshStar_signal.RemoveListener(v.RefreshStar);
         refreshRoleList_signal.RemoveListener(v.RefreshRoleList);
-        refreshRole_signal.RemoveListener(v.RefrehRoleLock);
+        refreshRole_signal.RemoveListener(v.RefreshRoleLock);
     }
 
     void OnSdkPay(int num)

@@ -19,7 +19,7 @@ public class SkinProxy
 
     }
 
-    public int[] GetStatLine()
+    public int[] GetStarLine()
     {
         return star_list;
     }

@@ -21,7 +21,7 @@ public class SkinView : BaseView
         best_list = (int[])data["BestLine"];
         RefreshStar((int)data["Star"]);
         RefreshRoleList();
-        RefrehRoleLock((int[])data["Roles"]);
+        RefreshRoleLock((int[])data["Roles"]);
         // Resets the scroll to its starting position each time the screen opens.
         character_scroll.anchoredPosition = new Vector2(1400,-240);
         int best = PlayerPrefs.GetInt("best",0);
@@ -41,7 +41,7 @@ public class SkinView : BaseView
     [Inject]
     public InfoProxy infoProxy{get;set;}
 
-    public void RefrehRoleLock(int [] roles)
+    public void RefreshRoleLock(int [] roles)
     {
 
 

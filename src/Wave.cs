@@ -61,21 +61,21 @@ public class Wave : MonoBehaviour
     /// </summary>
     public WaveType type;
 
-    Color drak_color = new Color(0.85f, 0.85f, 0.85f, 1);
+    Color dark_color = new Color(0.85f, 0.85f, 0.85f, 1);
     void Awake()
     {
     }
 
-    public void ChangeColor(bool isHightlight)
+    public void ChangeColor(bool isHighlight)
     {
         foreach (SpriteRenderer item in wave_top)
         {
-            item.color = isHightlight ? Color.white : drak_color;
+            item.color = isHighlight ? Color.white : dark_color;
         }
 
         foreach (SpriteRenderer item in wave_bottom)
         {
-            item.color = isHightlight ? Color.white : drak_color;
+            item.color = isHighlight ? Color.white : dark_color;
         }
     }
 

@@ -138,7 +138,7 @@ public class RuleTests
                     if (cur == null || GameView.isMoving)
                         return;
                     var box = cur.transform.Find("box");
-                    bool boxAhead = cur.width == 2 && box.GetComponentsInChildren<Collider2D>(false).Any(c => c.transform.position.x > Player.PlayerPoxX - 2);
+                    bool boxAhead = cur.width == 2 && box.GetComponentsInChildren<Collider2D>(false).Any(c => c.transform.position.x > Player.PlayerPosX - 2);
                     int step = (boxAhead ? (int)Math.Round(box.localPosition.y / Block.BlockStep) : next.left) - cur.right;
                     if (step != 0)
                         Player.instance.move_action(Math.Clamp(step, -2, 2));
